@@ -196,6 +196,7 @@ namespace PokeRclock
             {
                 _rebuyCost = value;
                 OnPropertyChanged("RebuyCost");
+                recalculate();
             }
         }
 
