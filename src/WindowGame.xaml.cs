@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.IO;
-using System.Reflection;
 using System.Windows;
 using System.Windows.Media;
 using PokeRclock.Classes.Helper;
@@ -25,8 +24,7 @@ namespace PokeRclock
             InitializeComponent();
             this.windowMain = windowMain;
             // The short alerts use the beep shipped next to the executable.
-            string exeDir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName);
-            beepSound = Path.Combine(Path.Combine(exeDir, "Sounds"), "beep.wav");
+            beepSound = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Sounds", "beep.wav");
         }
 
         public Game Game
