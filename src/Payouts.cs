@@ -26,8 +26,8 @@ namespace PokeRclock
         public new void RemoveAt(int index) 
         { 
             base.RemoveAt(index);
-            // Reset makes listeners rebuild from the whole list. The positions of the remaining
-            // payouts are not changed.
+            for (int i = index; i < Count; i++) this[i].Position = i + 1;
+            // Reset makes listeners rebuild from the whole list, with the renumbered positions.
             OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
         }
 

@@ -67,12 +67,14 @@ namespace PokeRclock
         }
 
         /// <summary>
-        /// Uses the same order as Add: the collection event first, then Changed.
+        /// Uses the same order as Add: the collection event first, then Changed. A round that is
+        /// not held raises nothing and leaves Changed alone.
         /// </summary>
         public void Remove(Round round)
         {
-            base.Remove(round);
-            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, round));
+            int index = IndexOf(round);
+            if (!base.Remove(round)) return;
+            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, round, index));
             _changed = true;
             OnPropertyChanged("Changed");
         }

@@ -25,8 +25,9 @@ namespace PokeRclock
 
         public void Remove (Structure structure)
         {
-            base.Remove(structure);
-            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, structure));
+            int index = IndexOf(structure);
+            if (!base.Remove(structure)) return;
+            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, structure, index));
         }
 
     }

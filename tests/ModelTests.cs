@@ -1,3 +1,4 @@
+using System.Collections.Specialized;
 using Xunit;
 
 namespace PokeRclock.Tests
@@ -25,10 +26,31 @@ namespace PokeRclock.Tests
             structure.Add(round);
             Assert.True(structure.Changed);
 
+            structure.Add(new Round(200, 400, "", 20, 0));
             structure.Changed = false;
+            int removedAt = -1;
+            structure.CollectionChanged += (s, e) => removedAt = e.OldStartingIndex;
             structure.Remove(round);
             Assert.True(structure.Changed);
-            Assert.Empty(structure);
+            Assert.Equal(0, removedAt);
+            Assert.Single(structure);
+
+            // A round that is not there removes nothing: no event, and nothing to save.
+            structure.Changed = false;
+            removedAt = -1;
+            structure.Remove(round);
+            Assert.False(structure.Changed);
+            Assert.Equal(-1, removedAt);
+
+            Structures<Structure<Round>> structures = new Structures<Structure<Round>>();
+            structures.Add(new Structure<Round>());
+            structures.Add(structure);
+            NotifyCollectionChangedEventArgs removed = null;
+            structures.CollectionChanged += (s, e) => removed = e;
+            structures.Remove(new Structure<Round>());
+            Assert.Null(removed);
+            structures.Remove(structure);
+            Assert.Equal(1, removed.OldStartingIndex);
         }
 
         [Fact]
@@ -43,6 +65,12 @@ namespace PokeRclock.Tests
 
             payouts.RemoveAt(2);
             Assert.Equal(80, payouts.totalPercent());
+
+            // The places left after removing the first are renumbered, and a new one follows them.
+            payouts.RemoveAt(0);
+            payouts.Add(new Payout(20));
+            Assert.Equal(1, payouts[0].Position);
+            Assert.Equal(2, payouts[1].Position);
         }
     }
 }
