@@ -186,6 +186,7 @@ namespace PokeRclock
             {
                 _rebuys = value;
                 OnPropertyChanged("Rebuys");
+                recalculate();
             }
         }
 
@@ -217,6 +218,7 @@ namespace PokeRclock
             {
                 _addon = value;
                 OnPropertyChanged("Addon");
+                recalculate();
             }
         }
 
@@ -333,10 +335,10 @@ namespace PokeRclock
         {
             get
             {
-                // Seconds are turned into a DateTime to format them, so "mm:ss" wraps after 59:59,
-                // and a negative _eta makes this constructor throw.
+                // Seconds are turned into a DateTime to format them, so an hour or more shows its
+                // hours too; a negative _eta makes this constructor throw.
                 DateTime time = new DateTime((new TimeSpan(0, 0, _eta)).Ticks);
-                return time.ToString("mm:ss");
+                return time.ToString(_eta < 3600 ? "mm:ss" : "H:mm:ss");
             }
         }
 
@@ -442,9 +444,9 @@ namespace PokeRclock
                 totalCostAddon = _addonsCount * _addonCost;
             }
             TotalChips = _playerEntry * _buyinChips + totalRebuyChips + totalAddonChips;
-            // Integer division: 10000 chips over 3 players gives 3333, not 3333.33. CurrentPlayers
-            // of zero throws DivideByZeroException.
-            AvgStack = _totalChips/_currentPlayers;
+            // Integer division: 10000 chips over 3 players gives 3333, not 3333.33. With no
+            // players left there is no stack to average.
+            AvgStack = _currentPlayers == 0 ? 0 : _totalChips/_currentPlayers;
             totalPrize = _playerEntry * _buyinCost + totalCostAddon + totalCostRebuy;
             // The guarantee is a floor: a pool below it is raised to the guarantee, never lowered.
             if (totalPrize < _guaranteeCost)
@@ -473,13 +475,15 @@ namespace PokeRclock
             // round; an empty list leaves -1 and the next line throws.
             if (_roundIndex > _gameRounds.Count - 1)
                 _roundIndex = _gameRounds.Count() - 1;
-            // Remaining time is only clamped when the round got shorter; a longer round keeps the
-            // current countdown.
+            // Remaining time is only clamped when the round got shorter than it; otherwise the
+            // countdown is kept. The elapsed time follows, so both add up to the duration.
             if (_eta > GameRounds[_roundIndex].Duration)
             {
                 _eta = GameRounds[_roundIndex].Duration;
                 _roundTime = 0;
             }
+            else
+                _roundTime = GameRounds[_roundIndex].Duration - _eta;
             calculateTimeToBreak();
             OnPropertyChanged("RoundDuration");
             OnPropertyChanged("RoundTime");
