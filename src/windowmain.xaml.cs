@@ -228,17 +228,22 @@ namespace PokeRclock
 
         private void btnAddRound_Click(object sender, RoutedEventArgs e)
         {
+            if (listBox1.SelectedItem == null) return;
             if (((Structure<Round>)listBox1.SelectedItem).Count == 0)
             { //first round, cause reset disable blind text-changed event
                 dataGrid1.IsEnabled = false;
                 dataGrid1.IsEnabled = true;
             }
-            ((Structure<Round>)listBox1.SelectedItem).Add(new Round(0, 0, "", 0, 0));
+            Round r = new Round(0, 0, "", 0, 0);
+            // Edits to the new round mark its structure as changed, as for loaded rounds.
+            r.PropertyChanged += round_PropertyChanged;
+            ((Structure<Round>)listBox1.SelectedItem).Add(r);
             ((Structure<Round>)listBox1.SelectedItem).Changed = true;
         }
 
         private void btnDeleteSelRound_Click(object sender, RoutedEventArgs e)
         {
+            if (listBox1.SelectedItem == null) return;
             var index = dataGrid1.SelectedIndex;
             ((Structure<Round>)listBox1.SelectedItem).Remove((Round)dataGrid1.SelectedItem);
             ((Structure<Round>)listBox1.SelectedItem).Changed = true;
@@ -260,7 +265,8 @@ namespace PokeRclock
 
         private void round_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
-            ((Structure<Round>)listBox1.SelectedItem).Changed = true;
+            // The grid shows lastSelected's rounds, also when the list's selection was cleared.
+            lastSelected.Changed = true;
         }
 
         private void btnNewStructure_Click(object sender, RoutedEventArgs e)
@@ -328,6 +334,7 @@ namespace PokeRclock
             
         private void btnDelSelStructure_Click(object sender, RoutedEventArgs e)
         {
+            if (listBox1.SelectedItem == null) return;
             try
             {
                 if (((Structure<Round>)listBox1.SelectedItem).FilePath != null)
@@ -355,7 +362,7 @@ namespace PokeRclock
 
         private void tbStructureName_TextChanged(object sender, TextChangedEventArgs e)
         {
-            if (listBox1.Items.Count == 0)
+            if (listBox1.SelectedItem == null)
             {
                 return;
             }
@@ -386,7 +393,7 @@ namespace PokeRclock
             game.Payouts.Add(payout);
             // A tournament never gets more paid places than players, so adding stops once the
             // counts match.
-            if (game.Payouts.Count == game.PlayerEntry)
+            if (game.Payouts.Count >= game.PlayerEntry)
             {
                 btnAddPayout.IsEnabled = false;
             }
@@ -400,7 +407,7 @@ namespace PokeRclock
             }
             // The lowest paid place is removed first.
             game.Payouts.RemoveAt(game.Payouts.Count - 1);
-            btnAddPayout.IsEnabled = true;
+            btnAddPayout.IsEnabled = game.Payouts.Count < game.PlayerEntry;
             lbTotalPercent.Content = game.Payouts.totalPercent();
             game.recalculate();
         }
@@ -410,10 +417,10 @@ namespace PokeRclock
         /// </summary>
         void game_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
-            // More players than paid places allow another place again.
-            if (e.PropertyName == "PlayerEntry" && game.PlayerEntry > game.Payouts.Count)
+            // More players than paid places allow another place again; fewer or as many do not.
+            if (e.PropertyName == "PlayerEntry")
             {
-                btnAddPayout.IsEnabled = true;
+                btnAddPayout.IsEnabled = game.PlayerEntry > game.Payouts.Count;
             }
         }
 
@@ -428,12 +435,16 @@ namespace PokeRclock
 
         private void btnPlayerDown_Click(object sender, RoutedEventArgs e)
         {
+            // One player is the least, as the players input accepts.
+            if (game.PlayerEntry <= 1) return;
             game.PlayerEntry--;
             game.CurrentPlayers--;
             // When players drop below the number of paid places, the last place is dropped.
             if (game.Payouts.Count > game.PlayerEntry)
             {
                 game.Payouts.RemoveAt(game.Payouts.Count - 1);
+                lbTotalPercent.Content = game.Payouts.totalPercent();
+                game.recalculate();
             }
         }
 
@@ -475,7 +486,7 @@ namespace PokeRclock
         /// </summary>
         private bool checkStructure()
         {
-            if (listBox1.Items.Count == 0)
+            if (listBox1.SelectedItem == null)
             {
                 System.Windows.MessageBox.Show(this.FindResource("StructureIsNotSelected").ToString());
                 return false;
