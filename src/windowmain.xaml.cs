@@ -442,9 +442,7 @@ namespace PokeRclock
             // When players drop below the number of paid places, the last place is dropped.
             if (game.Payouts.Count > game.PlayerEntry)
             {
-                game.Payouts.RemoveAt(game.Payouts.Count - 1);
-                lbTotalPercent.Content = game.Payouts.totalPercent();
-                game.recalculate();
+                btnDeletePayout_Click(sender, e);
             }
         }
 
