@@ -73,7 +73,8 @@ namespace PokeRclock
         public void Remove(Round round)
         {
             int index = IndexOf(round);
-            if (!base.Remove(round)) return;
+            if (index < 0) return;
+            base.RemoveAt(index);
             OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, round, index));
             _changed = true;
             OnPropertyChanged("Changed");

@@ -26,7 +26,8 @@ namespace PokeRclock
         public void Remove (Structure structure)
         {
             int index = IndexOf(structure);
-            if (!base.Remove(structure)) return;
+            if (index < 0) return;
+            base.RemoveAt(index);
             OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, structure, index));
         }
 
