@@ -26,16 +26,13 @@ namespace PokeRclock
             handler?.Invoke(this, new PropertyChangedEventArgs(propertyName ?? String.Empty));
         }
 
-        /// <summary>
-        /// The parameters share the field names, so the this. prefix is what assigns the fields.
-        /// </summary>
-        public Round(int _smallBlind, int _bigBlind, string _ante, int _duration, int _breakDuration)
+        public Round(int smallBlind, int bigBlind, string ante, int duration, int breakDuration)
         {
-            this._smallBlind = _smallBlind;
-            this._bigBlind = _bigBlind;
-            this._duration = _duration;
-            this._breakDuration = _breakDuration;
-            this._ante = _ante;
+            _smallBlind = smallBlind;
+            _bigBlind = bigBlind;
+            _duration = duration;
+            _breakDuration = breakDuration;
+            _ante = ante;
         }
 
         public Round()
@@ -111,11 +108,11 @@ namespace PokeRclock
         {
             get
             {
-                string obString = "";
+                string blindString = "";
                 if (!String.IsNullOrEmpty(_ante))
-                    obString = String.Concat("Ante ", _ante, "\n");
-                obString = String.Concat(obString, ConvertBlinds(_smallBlind), "/", ConvertBlinds(_bigBlind));
-                return obString;
+                    blindString = String.Concat("Ante ", _ante, "\n");
+                blindString = String.Concat(blindString, ConvertBlinds(_smallBlind), "/", ConvertBlinds(_bigBlind));
+                return blindString;
             }
         }
 
@@ -128,7 +125,7 @@ namespace PokeRclock
             string convertedBlind = "";
             if (blind >= 1000)
             {
-                convertedBlind = String.Concat((float)blind / 1000f, "k");
+                convertedBlind = String.Concat(blind / 1000f, "k");
             }
             else
             {
