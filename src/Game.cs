@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Linq;
-using System.Linq.Expressions;
-using System.Runtime.CompilerServices;
 using System.Windows.Threading;
 
 namespace PokeRclock
@@ -368,7 +365,6 @@ namespace PokeRclock
             set
             {
                 _roundString = value;
-                return;
             }
         }
 
@@ -389,7 +385,6 @@ namespace PokeRclock
             }
             set
             {
-                return;
             }
         }
 
@@ -474,7 +469,7 @@ namespace PokeRclock
             // After the round list was edited, a current index past the end is moved to the last
             // round; an empty list leaves -1 and the next line throws.
             if (_roundIndex > _gameRounds.Count - 1)
-                _roundIndex = _gameRounds.Count() - 1;
+                _roundIndex = _gameRounds.Count - 1;
             // Remaining time is only clamped when the round got shorter than it; otherwise the
             // countdown is kept. The elapsed time follows, so both add up to the duration.
             if (_eta > GameRounds[_roundIndex].Duration)

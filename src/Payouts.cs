@@ -1,6 +1,5 @@
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
-using System.Linq;
 
 namespace PokeRclock
 {
@@ -19,7 +18,7 @@ namespace PokeRclock
         public new void Add(Payout payout)
         {
             base.Add(payout);
-            payout.Position = this.Count();
+            payout.Position = Count;
             OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, payout));
         }
 
