@@ -23,9 +23,9 @@ namespace PokeRclock
         /// <summary>
         /// Percent is set without notification. Position stays 0 until Payouts.Add numbers it.
         /// </summary>
-        public Payout(int per)
+        public Payout(int percent)
         {
-            _percent = per;
+            _percent = percent;
         }
 
         public int Position

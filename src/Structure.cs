@@ -7,9 +7,9 @@ using System.ComponentModel;
 namespace PokeRclock
 {
     /// <summary>
-    /// Round here is a type parameter that hides the Round class, so this holds any element type.
+    /// A named blind structure: its rounds, and the file it is saved in.
     /// </summary>
-    public class Structure<Round> : Collection<Round>, INotifyCollectionChanged, INotifyPropertyChanged
+    public class Structure<T> : Collection<T>, INotifyCollectionChanged, INotifyPropertyChanged
     {
         private string _name;
         private string _filePath = "";
@@ -58,7 +58,7 @@ namespace PokeRclock
         /// raise nothing and leave Changed alone. CollectionChanged fires before _changed is set,
         /// so its handlers still read the old Changed value.
         /// </summary>
-        public void Add(Round round) 
+        public void Add(T round) 
         {
             base.Add(round);
             OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, round));
@@ -70,7 +70,7 @@ namespace PokeRclock
         /// Uses the same order as Add: the collection event first, then Changed. A round that is
         /// not held raises nothing and leaves Changed alone.
         /// </summary>
-        public void Remove(Round round)
+        public void Remove(T round)
         {
             int index = IndexOf(round);
             if (index < 0) return;

@@ -5,10 +5,10 @@ using System.Windows.Controls;
 namespace PokeRclock
 {
     /// <summary>
-    /// Structure is a type parameter that hides the Structure class. Add and Remove hide the base
-    /// members, so only calls made on this type raise CollectionChanged.
+    /// Add and Remove hide the base members, so only calls made on this type raise
+    /// CollectionChanged.
     /// </summary>
-    class Structures<Structure>: Collection<Structure>, INotifyCollectionChanged
+    class Structures<T>: Collection<T>, INotifyCollectionChanged
     {
         public event NotifyCollectionChangedEventHandler CollectionChanged;
 
@@ -17,13 +17,13 @@ namespace PokeRclock
             CollectionChanged?.Invoke(this, e);
         }
 
-        public void Add(Structure structure)
+        public void Add(T structure)
         {
             base.Add(structure);
             OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, structure));
         }
 
-        public void Remove (Structure structure)
+        public void Remove (T structure)
         {
             int index = IndexOf(structure);
             if (index < 0) return;
