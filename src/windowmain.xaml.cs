@@ -49,10 +49,10 @@ namespace PokeRclock
             xmlSettings = new XmlSettings();
             // Default sounds are resolved next to the executable, e.g. <exe
             // dir>\Sounds\beeplong.wav, not in the settings folder.
-            string emulatorDir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName);
-            defaultLevelSound = Path.Combine(emulatorDir, "Sounds");
+            string exeDir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName);
+            defaultLevelSound = Path.Combine(exeDir, "Sounds");
             defaultLevelSound = Path.Combine(defaultLevelSound, "beeplong.wav");
-            defaultBreakSound = Path.Combine(emulatorDir, "Sounds");
+            defaultBreakSound = Path.Combine(exeDir, "Sounds");
             defaultBreakSound = Path.Combine(defaultBreakSound, "break.wav");
             // Defaults are written only when the key is absent, so sounds the user picked are
             // kept.
@@ -309,7 +309,7 @@ namespace PokeRclock
             root.AppendChild(name);
             XmlElement rounds = xmlDoc.CreateElement("rounds");
             root.AppendChild(rounds);
-            // The attribute names must match those read in loadStructure(Structure<Round>).
+            // The attribute names must match those read in loadStructure.
             foreach (Round r in structure)
             {
                 XmlElement round = xmlDoc.CreateElement("round");
@@ -452,7 +452,7 @@ namespace PokeRclock
             game.CurrentPlayers++;
         }
 
-        private void Button_Click(object sender, RoutedEventArgs e)
+        private void btnStartTournament_Click(object sender, RoutedEventArgs e)
         {
             // checkStructure also saves pending edits, so the game is built from what is on disk.
             if (!checkStructure())
@@ -470,7 +470,7 @@ namespace PokeRclock
                 System.Windows.MessageBox.Show(this.FindResource("TotalPercentAllocationIsGreaterThan100").ToString());
                 return;
             }
-            loadStructure();
+            loadGameRounds();
             windowGame = new WindowGame(this);
             windowGame.Game = game;
             windowGame.Game.init();
@@ -612,7 +612,7 @@ namespace PokeRclock
             // the running game.
             if (checkStructure())
             {
-                loadStructure();
+                loadGameRounds();
                 game.reloadRound();
                 this.Hide();
             }
@@ -631,7 +631,7 @@ namespace PokeRclock
         /// Flattens the selected structure into timed game rounds, each followed by a break when it
         /// has one. E.g. rounds (20 min, break 10) and (20 min) give 1200 s, 600 s BREAK, 1200 s.
         /// </summary>
-        private void loadStructure()
+        private void loadGameRounds()
         {
             // Clearing first keeps a repeated start or Continue from appending the rounds twice.
             game.GameRounds.Clear();
