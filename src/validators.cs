@@ -95,7 +95,7 @@ namespace PokeRclock
     {
         public override ValidationResult Validate(object value, System.Globalization.CultureInfo cultureInfo)
         {
-            if (string.IsNullOrEmpty(value.ToString()) || value.ToString() == "")
+            if (string.IsNullOrEmpty(value.ToString()))
             {
                 return new ValidationResult(false, "Hodnota musí být zadána");
             }
